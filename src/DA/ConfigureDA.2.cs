@@ -73,7 +73,7 @@ namespace DA
         }
         private void displayPicture(string path, bool bWithBoundingRect, bool bWithLandMarks)
         {
-            if (File.Exists(path))
+            if (System.IO.File.Exists(path))
             {
                 Bitmap bitmap = new Bitmap(path);
 
@@ -86,15 +86,15 @@ namespace DA
                     drawBoundingRect(ref bitmap, BoundingRect);
                 }
 
-                pictureBox1.BackgroundImage = bitmap;
-                pictureBox1.SizeMode = PictureBoxSizeMode.StretchImage;
-                pictureBox1.Invalidate();
+                pb.BackgroundImage = bitmap;
+                pb.SizeMode = PictureBoxSizeMode.StretchImage;
+                pb.Invalidate();
             }
         }
         private void addListViewItem(ref ListView listView_items, int id)
         {
             string imgPath = "./plugins/fdata/face_"+id+".jpg";
-            if (File.Exists(imgPath))
+            if (System.IO.File.Exists(imgPath))
             {
                 FileInfo fi = new FileInfo(imgPath);
                 var item = new ListViewItem(new[] { fi.LastWriteTime.ToShortDateString() + " " +

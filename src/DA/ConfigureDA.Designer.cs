@@ -23,6 +23,7 @@ namespace DA {
 		/// the contents of this method with the code editor.
 		/// </summary>
 		private void InitializeComponent() {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConfigureDA));
             this.label6 = new System.Windows.Forms.Label();
             this.pb = new System.Windows.Forms.PictureBox();
@@ -46,7 +47,20 @@ namespace DA {
             this.checkBoundingRect = new System.Windows.Forms.CheckBox();
             this.checkLandmark = new System.Windows.Forms.CheckBox();
             this.checkSpeak = new System.Windows.Forms.CheckBox();
+            this.imageList = new System.Windows.Forms.ImageList(this.components);
+            this.pnlAdvanced = new System.Windows.Forms.Panel();
+            this._thresholder1 = new DA.Thresholder();
+            this.checkBox_drawMask = new System.Windows.Forms.CheckBox();
+            this.checkBox_recoFace = new System.Windows.Forms.CheckBox();
+            this.comboBox_faceList = new System.Windows.Forms.ComboBox();
+            this.button_deleteMember = new System.Windows.Forms.Button();
+            this.textBox_memberEdit = new System.Windows.Forms.TextBox();
+            this.button_remember = new System.Windows.Forms.Button();
+            this.button_deleteAllMember = new System.Windows.Forms.Button();
+            this._keywords = new DA.Keywords();
+            this._actions1 = new DA.Actions();
             ((System.ComponentModel.ISupportInitialize)(this.pb)).BeginInit();
+            this.pnlAdvanced.SuspendLayout();
             this.SuspendLayout();
             // 
             // label6
@@ -61,12 +75,15 @@ namespace DA {
             // 
             // pb
             // 
+            this.pb.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.pb.Location = new System.Drawing.Point(92, 118);
             this.pb.Name = "pb";
             this.pb.Size = new System.Drawing.Size(288, 203);
             this.pb.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pb.TabIndex = 110;
             this.pb.TabStop = false;
+            this.pb.Click += new System.EventHandler(this.pictureBox1_Click);
+            this.pb.DoubleClick += new System.EventHandler(this.pictureBox1_DoubleClick);
             // 
             // boxPath
             // 
@@ -101,7 +118,7 @@ namespace DA {
             this.buttonSaveConfiguration.TabIndex = 103;
             this.buttonSaveConfiguration.Text = "Save Configuration";
             this.buttonSaveConfiguration.UseVisualStyleBackColor = false;
-            this.buttonSaveConfiguration.Click += new System.EventHandler(this.buttonSaveConfiguration_Click);
+            this.buttonSaveConfiguration.Click += new System.EventHandler(this.Button1Click);
             this.buttonSaveConfiguration.MouseEnter += new System.EventHandler(this.buttonSaveConfiguration_MouseEnter);
             this.buttonSaveConfiguration.MouseLeave += new System.EventHandler(this.buttonSaveConfiguration_MouseLeave);
             // 
@@ -174,9 +191,11 @@ namespace DA {
             this.listView1.Location = new System.Drawing.Point(390, 229);
             this.listView1.Name = "listView1";
             this.listView1.Size = new System.Drawing.Size(535, 92);
+            this.listView1.SmallImageList = this.imageList;
             this.listView1.TabIndex = 118;
             this.listView1.UseCompatibleStateImageBehavior = false;
             this.listView1.View = System.Windows.Forms.View.Details;
+            this.listView1.SelectedIndexChanged += new System.EventHandler(this.listView1_SelectedIndexChanged);
             // 
             // Time
             // 
@@ -298,12 +317,134 @@ namespace DA {
             this.checkSpeak.UseVisualStyleBackColor = true;
             this.checkSpeak.CheckedChanged += new System.EventHandler(this.checkSpeak_CheckedChanged);
             // 
+            // imageList
+            // 
+            this.imageList.ColorDepth = System.Windows.Forms.ColorDepth.Depth24Bit;
+            this.imageList.ImageSize = new System.Drawing.Size(32, 32);
+            this.imageList.TransparentColor = System.Drawing.Color.Transparent;
+            // 
+            // pnlAdvanced
+            // 
+            this.pnlAdvanced.Controls.Add(this._thresholder1);
+            this.pnlAdvanced.Controls.Add(this.checkBox_drawMask);
+            this.pnlAdvanced.Controls.Add(this.checkBox_recoFace);
+            this.pnlAdvanced.Controls.Add(this.comboBox_faceList);
+            this.pnlAdvanced.Controls.Add(this.button_deleteMember);
+            this.pnlAdvanced.Controls.Add(this.textBox_memberEdit);
+            this.pnlAdvanced.Controls.Add(this.button_remember);
+            this.pnlAdvanced.Controls.Add(this.button_deleteAllMember);
+            this.pnlAdvanced.Controls.Add(this._keywords);
+            this.pnlAdvanced.Controls.Add(this._actions1);
+            this.pnlAdvanced.Location = new System.Drawing.Point(12, 331);
+            this.pnlAdvanced.Name = "pnlAdvanced";
+            this.pnlAdvanced.Size = new System.Drawing.Size(913, 246);
+            this.pnlAdvanced.TabIndex = 130;
+            // 
+            // _thresholder1
+            // 
+            this._thresholder1.Location = new System.Drawing.Point(0, 0);
+            this._thresholder1.Name = "_thresholder1";
+            this._thresholder1.Size = new System.Drawing.Size(320, 240);
+            this._thresholder1.TabIndex = 0;
+            this._thresholder1.BoundsChanged += new System.EventHandler(this._thresholder1_BoundsChanged);
+            // 
+            // checkBox_drawMask
+            // 
+            this.checkBox_drawMask.AutoSize = true;
+            this.checkBox_drawMask.Font = new System.Drawing.Font("Verdana", 7.5F);
+            this.checkBox_drawMask.Location = new System.Drawing.Point(330, 3);
+            this.checkBox_drawMask.Name = "checkBox_drawMask";
+            this.checkBox_drawMask.Size = new System.Drawing.Size(250, 17);
+            this.checkBox_drawMask.TabIndex = 1;
+            this.checkBox_drawMask.Text = "Draw mask (double-click closes it), else fences";
+            this.checkBox_drawMask.UseVisualStyleBackColor = true;
+            this.checkBox_drawMask.CheckedChanged += new System.EventHandler(this.checkBox_drawMask_CheckedChanged);
+            // 
+            // checkBox_recoFace
+            // 
+            this.checkBox_recoFace.AutoSize = true;
+            this.checkBox_recoFace.Font = new System.Drawing.Font("Verdana", 7.5F);
+            this.checkBox_recoFace.Location = new System.Drawing.Point(330, 26);
+            this.checkBox_recoFace.Name = "checkBox_recoFace";
+            this.checkBox_recoFace.Size = new System.Drawing.Size(120, 17);
+            this.checkBox_recoFace.TabIndex = 2;
+            this.checkBox_recoFace.Text = "Face recognition";
+            this.checkBox_recoFace.UseVisualStyleBackColor = true;
+            // 
+            // comboBox_faceList
+            // 
+            this.comboBox_faceList.Font = new System.Drawing.Font("Verdana", 8F);
+            this.comboBox_faceList.Location = new System.Drawing.Point(330, 60);
+            this.comboBox_faceList.Name = "comboBox_faceList";
+            this.comboBox_faceList.Size = new System.Drawing.Size(170, 21);
+            this.comboBox_faceList.TabIndex = 3;
+            this.comboBox_faceList.SelectedIndexChanged += new System.EventHandler(this.comboBox_faceList_SelectedIndexChanged);
+            // 
+            // button_deleteMember
+            // 
+            this.button_deleteMember.Enabled = false;
+            this.button_deleteMember.Font = new System.Drawing.Font("Verdana", 8F);
+            this.button_deleteMember.Location = new System.Drawing.Point(506, 59);
+            this.button_deleteMember.Name = "button_deleteMember";
+            this.button_deleteMember.Size = new System.Drawing.Size(110, 23);
+            this.button_deleteMember.TabIndex = 4;
+            this.button_deleteMember.Text = "Delete member";
+            this.button_deleteMember.UseVisualStyleBackColor = true;
+            this.button_deleteMember.Click += new System.EventHandler(this.button_deleteMember_Click);
+            // 
+            // textBox_memberEdit
+            // 
+            this.textBox_memberEdit.Font = new System.Drawing.Font("Verdana", 8F);
+            this.textBox_memberEdit.Location = new System.Drawing.Point(330, 92);
+            this.textBox_memberEdit.Name = "textBox_memberEdit";
+            this.textBox_memberEdit.Size = new System.Drawing.Size(170, 21);
+            this.textBox_memberEdit.TabIndex = 5;
+            this.textBox_memberEdit.TextChanged += new System.EventHandler(this.textBox_memberEdit_TextChanged);
+            // 
+            // button_remember
+            // 
+            this.button_remember.Enabled = false;
+            this.button_remember.Font = new System.Drawing.Font("Verdana", 8F);
+            this.button_remember.Location = new System.Drawing.Point(506, 91);
+            this.button_remember.Name = "button_remember";
+            this.button_remember.Size = new System.Drawing.Size(110, 23);
+            this.button_remember.TabIndex = 6;
+            this.button_remember.Text = "Remember";
+            this.button_remember.UseVisualStyleBackColor = true;
+            this.button_remember.Click += new System.EventHandler(this.button_remember_Click);
+            // 
+            // button_deleteAllMember
+            // 
+            this.button_deleteAllMember.Font = new System.Drawing.Font("Verdana", 8F);
+            this.button_deleteAllMember.Location = new System.Drawing.Point(506, 123);
+            this.button_deleteAllMember.Name = "button_deleteAllMember";
+            this.button_deleteAllMember.Size = new System.Drawing.Size(110, 23);
+            this.button_deleteAllMember.TabIndex = 7;
+            this.button_deleteAllMember.Text = "Delete all";
+            this.button_deleteAllMember.UseVisualStyleBackColor = true;
+            this.button_deleteAllMember.Click += new System.EventHandler(this.button_deleteAllMember_Click);
+            // 
+            // _keywords
+            // 
+            this._keywords.Location = new System.Drawing.Point(625, 3);
+            this._keywords.Name = "_keywords";
+            this._keywords.Size = new System.Drawing.Size(280, 114);
+            this._keywords.TabIndex = 8;
+            // 
+            // _actions1
+            // 
+            this._actions1.Location = new System.Drawing.Point(625, 125);
+            this._actions1.Name = "_actions1";
+            this._actions1.Size = new System.Drawing.Size(280, 84);
+            this._actions1.TabIndex = 9;
+            // 
             // ConfigureDA
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(205)))), ((int)(((byte)(230)))), ((int)(((byte)(255)))));
-            this.ClientSize = new System.Drawing.Size(937, 331);
+            this.ClientSize = new System.Drawing.Size(937, 583);
+            this.Controls.Add(this.pnlAdvanced);
             this.Controls.Add(this.checkSpeak);
             this.Controls.Add(this.checkLandmark);
             this.Controls.Add(this.checkBoundingRect);
@@ -331,7 +472,10 @@ namespace DA {
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Configuration of Dev Assist";
+            this.Load += new System.EventHandler(this.ConfigureDA_Load);
             ((System.ComponentModel.ISupportInitialize)(this.pb)).EndInit();
+            this.pnlAdvanced.ResumeLayout(false);
+            this.pnlAdvanced.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -361,5 +505,17 @@ namespace DA {
         private System.Windows.Forms.CheckBox checkBoundingRect;
         private System.Windows.Forms.CheckBox checkLandmark;
         private System.Windows.Forms.CheckBox checkSpeak;
+        private System.Windows.Forms.ImageList imageList;
+        private System.Windows.Forms.Panel pnlAdvanced;
+        private DA.Thresholder _thresholder1;
+        private System.Windows.Forms.CheckBox checkBox_drawMask;
+        private System.Windows.Forms.CheckBox checkBox_recoFace;
+        private System.Windows.Forms.ComboBox comboBox_faceList;
+        private System.Windows.Forms.Button button_deleteMember;
+        private System.Windows.Forms.TextBox textBox_memberEdit;
+        private System.Windows.Forms.Button button_remember;
+        private System.Windows.Forms.Button button_deleteAllMember;
+        private DA.Keywords _keywords;
+        private DA.Actions _actions1;
     }
 }

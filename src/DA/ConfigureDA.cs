@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -8,6 +9,136 @@ using Newtonsoft.Json.Linq;
 
 namespace DA {
     public partial class ConfigureDA : Form {
+        public string Polygon = "", Fences = "", Actions = "", Keywords = "";
+        public bool Overlay, bRekoFace;
+        public event EventHandler NewUserAction;
+        bool bDrawBoundingRect, bDrawLandmarks, bAlert;
+        int intselectedindex = -1, intlastalertid = -1;
+        List<PointF> FaceLandMarks = new List<PointF>();
+        Rectangle BoundingRect;
+        face_lib_wrapper.FACE _faceD_config = new face_lib_wrapper.FACE();
+
+        public ConfigureDA() {
+            InitializeComponent();
+        }
+
+        void ConfigureDA_Load(object sender, EventArgs e) {
+            checkBox_recoFace.Checked = bRekoFace;
+            listView1_fct(0);
+            populateFaceList();
+            _keywords.populateListBoxes();
+        }
+
+        void OnNewUserAction() {
+            EventHandler ev = NewUserAction;
+            if (ev != null)
+                ev(this, EventArgs.Empty);
+        }
+
+        List<int> getFaceIds() {
+            List<int> ids = new List<int>();
+            foreach (string path in Directory.GetFiles("./plugins/fdata", "face_*.jpg")) {
+                int id;
+                if (int.TryParse(Path.GetFileNameWithoutExtension(path).Substring(5), out id))
+                    ids.Add(id);
+            }
+            ids.Sort();
+            ids.Reverse();
+            return ids;
+        }
+
+        void listView1_fct(int x) {
+            listView1.Items.Clear();
+            imageList.Images.Clear();
+            try {
+                foreach (int id in getFaceIds())
+                    addListViewItem(ref listView1, id);
+            } catch {
+            }
+            if (listView1.Items.Count > x)
+                listView1.Items[x].Selected = true;
+        }
+
+        void checkKeyword_fct(int x) {
+            try {
+                List<int> ids = getFaceIds();
+                if (ids.Count > x && ids[x] != intlastalertid) {
+                    StreamReader reader = new StreamReader(@"./plugins/fdata/face_" + ids[x] + ".json");
+                    dynamic root = JsonConvert.DeserializeObject(reader.ReadToEnd());
+                    reader.Close();
+                    string member = root.Face.ExternalImageId.Value;
+                    if (Array.IndexOf(Keywords.Split(new Char[] { ';' }, StringSplitOptions.RemoveEmptyEntries), member) >= 0) {
+                        intlastalertid = ids[x];
+                        bAlert = true;
+                    }
+                }
+            } catch {
+            }
+        }
+
+        void listView1_SelectedIndexChanged(object sender, EventArgs e) {
+            intselectedindex = listView1.SelectedIndices.Count > 0 ? listView1.SelectedIndices[0] : -1;
+            showSelectedIndex(intselectedindex);
+        }
+
+        void buttonCancel_Click(object sender, EventArgs e) {
+            DialogResult = DialogResult.Cancel;
+            Close();
+        }
+
+        void buttonOpen_Click(object sender, EventArgs e) {
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "Images|*.jpg;*.jpeg;*.png;*.bmp|All files|*.*";
+            if (openFileDialog.ShowDialog() == DialogResult.OK) {
+                boxPath.Text = openFileDialog.FileName;
+                displayPicture(openFileDialog.FileName, false, false);
+            }
+        }
+
+        void checkBoundingRect_CheckedChanged(object sender, EventArgs e) {
+            bDrawBoundingRect = checkBoundingRect.Checked;
+            showSelectedIndex(intselectedindex);
+        }
+
+        void checkLandmark_CheckedChanged(object sender, EventArgs e) {
+            bDrawLandmarks = checkLandmark.Checked;
+            showSelectedIndex(intselectedindex);
+        }
+
+        void checkBox_drawMask_CheckedChanged(object sender, EventArgs e) {
+            _thresholder1.DrawMask = checkBox_drawMask.Checked;
+        }
+
+        void checkSpeak_CheckedChanged(object sender, EventArgs e) {
+        }
+
+        void listView_face_details_SelectedIndexChanged(object sender, EventArgs e) {
+        }
+
+        void buttonSaveConfiguration_MouseEnter(object sender, EventArgs e) {
+            buttonSaveConfiguration.BackColor = Color.RoyalBlue;
+        }
+
+        void buttonSaveConfiguration_MouseLeave(object sender, EventArgs e) {
+            buttonSaveConfiguration.BackColor = Color.DodgerBlue;
+        }
+
+        void buttonCancel_MouseEnter(object sender, EventArgs e) {
+            buttonCancel.BackColor = Color.RoyalBlue;
+        }
+
+        void buttonCancel_MouseLeave(object sender, EventArgs e) {
+            buttonCancel.BackColor = Color.DodgerBlue;
+        }
+
+        void buttonOpen_MouseEnter(object sender, EventArgs e) {
+            buttonOpen.BackColor = Color.Gray;
+        }
+
+        void buttonOpen_MouseLeave(object sender, EventArgs e) {
+            buttonOpen.BackColor = Color.DarkGray;
+        }
+
         void showSelectedIndex (int index) {
             if (index >= 0) {
                 String image = listView1.Items[index].SubItems[1].Text;
