@@ -405,6 +405,10 @@ namespace DA
 
         public void CreateMask(System.Drawing.Bitmap img, System.Drawing.Point[] polygon)
         {
+            if (img == null)
+            {
+                return;
+            }
             if (m_mask == null)
             {
                 m_mask = new Bitmap(img.Width, img.Height, img.PixelFormat);

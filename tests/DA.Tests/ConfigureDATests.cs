@@ -145,5 +145,12 @@ public class ConfigureDATests : DATest
         Raise(thresholder, "OnMouseUp", Mouse(300, 200));
         Assert.Single(boxes);
         Assert.Equal(8, thresholder.FencesList.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Length);
+
+        ConfigureDA unfed = Show(new ConfigureDA());
+        Thresholder noFrame = Find<Thresholder>(unfed, "_thresholder1");
+        Find<CheckBox>(unfed, "checkBox_drawMask").Checked = true;
+        Raise(noFrame, "OnMouseUp", Mouse(10, 10));
+        Raise(noFrame, "OnMouseDoubleClick", Mouse(10, 10));
+        Assert.Equal("10,10;", noFrame.Polygon);
     }
 }
