@@ -82,8 +82,8 @@ namespace DA {
             this.pb.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this.pb.TabIndex = 110;
             this.pb.TabStop = false;
-            this.pb.Click += new System.EventHandler(this.pictureBox1_Click);
-            this.pb.DoubleClick += new System.EventHandler(this.pictureBox1_DoubleClick);
+            this.pb.Click += new System.EventHandler(this.pb_Click);
+            this.pb.DoubleClick += new System.EventHandler(this.pb_DoubleClick);
             // 
             // boxPath
             // 
@@ -118,7 +118,7 @@ namespace DA {
             this.buttonSaveConfiguration.TabIndex = 103;
             this.buttonSaveConfiguration.Text = "Save Configuration";
             this.buttonSaveConfiguration.UseVisualStyleBackColor = false;
-            this.buttonSaveConfiguration.Click += new System.EventHandler(this.Button1Click);
+            this.buttonSaveConfiguration.Click += new System.EventHandler(this.buttonSaveConfiguration_Click);
             this.buttonSaveConfiguration.MouseEnter += new System.EventHandler(this.buttonSaveConfiguration_MouseEnter);
             this.buttonSaveConfiguration.MouseLeave += new System.EventHandler(this.buttonSaveConfiguration_MouseLeave);
             // 

@@ -10,7 +10,7 @@ namespace DA
 {
     public partial class ConfigureDA : Form
     {
-        private void pictureBox1_Click(object sender, EventArgs e)
+        private void pb_Click(object sender, EventArgs e)
         {
             if (bDrawBoundingRect && bDrawLandmarks)
             {
@@ -32,7 +32,7 @@ namespace DA
             }
         }
 
-        private void pictureBox1_DoubleClick(object sender, EventArgs e)
+        private void pb_DoubleClick(object sender, EventArgs e)
         {
         }
 
@@ -204,7 +204,7 @@ namespace DA
             }
         }
 
-		void Button1Click(object sender, EventArgs e)
+		void buttonSaveConfiguration_Click(object sender, EventArgs e)
 		{
 			DialogResult = DialogResult.OK;
             bRekoFace = checkBox_recoFace.Checked;
