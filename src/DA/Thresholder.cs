@@ -65,11 +65,9 @@ namespace DA
         {
             get
             {
-                double ratio_x=1, ratio_y=1;
-
                 string res = "";
                 for (int x2 = 0; x2 < _polygon.Count; x2++)
-                    res += (int)(_polygon[x2].X * ratio_x) + "," + (int)(_polygon[x2].Y * ratio_y) + ";";
+                    res += _polygon[x2].X + "," + _polygon[x2].Y + ";";
                     
                 return res;
             }
@@ -78,7 +76,6 @@ namespace DA
                 if (!string.IsNullOrEmpty(value))
                 {
                     _polygon.Clear();
-                    double ratio_x=1, ratio_y=1;
 
                     string[] pos = value.Split(new Char[] { ';' });
                     foreach (string s in pos)
@@ -86,7 +83,7 @@ namespace DA
                         string[] xy = s.Split(new Char[] { ',' });
                         if (xy.Length == 2)
                         {
-                            Point p = new Point((int)(Convert.ToInt32(xy[0]) * ratio_x), (int)(Convert.ToInt32(xy[1]) * ratio_y));
+                            Point p = new Point(Convert.ToInt32(xy[0]), Convert.ToInt32(xy[1]));
                             _polygon.Add(p);
                             _bPolygonIsSet = true;
                         }
